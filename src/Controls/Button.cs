@@ -88,10 +88,10 @@ namespace ValroNo.WPClientLibrary.Controls
 
 			if (UseShadow)
 			{
-				SpriteBatch.DrawString(Font, Text, Position, ShadowColor, 0, center, 1, SpriteEffects.None, Zindex);
+				SpriteBatch.DrawString(Font, Text, offset, ShadowColor, 0, center, 1, SpriteEffects.None, Zindex);
 			}
 
-			SpriteBatch.DrawString(Font, Text, offset, TextColor, 0, center, 1, SpriteEffects.None, Zindex);
+			SpriteBatch.DrawString(Font, Text, Position, TextColor, 0, center, 1, SpriteEffects.None, Zindex);
 		}
 
 		public Vector2 TextSize()

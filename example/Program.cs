@@ -1,0 +1,4 @@
+using ValroNo.WPClientLibrary.Example;
+
+using var game = new ExampleGame();
+game.Run();

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace ValroNo.Contracts.MapEngine
+{
+	public interface IMapRow
+	{
+		List<IMapCell> Columns { get; set; }
+	}
+}

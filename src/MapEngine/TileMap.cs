@@ -59,6 +59,8 @@ namespace ValroNo.WPClientLibrary.MapEngine
 			get { return _mapHeight; }
 			set
 			{
+				_mapHeight = value;
+
 				if (Rows == null) Rows = new List<IMapRow>();
 				Rows.Clear();
 
@@ -70,8 +72,6 @@ namespace ValroNo.WPClientLibrary.MapEngine
 
 					Rows.Add(mapRow);
 				}
-
-				_mapHeight = value;
 			}
 		}
 
@@ -82,6 +82,8 @@ namespace ValroNo.WPClientLibrary.MapEngine
 			get { return _mapWidth; }
 			set
 			{
+				_mapWidth = value;
+
 				if (Rows == null) Rows = new List<IMapRow>();
 				Rows.Clear();
 
@@ -93,8 +95,6 @@ namespace ValroNo.WPClientLibrary.MapEngine
 
 					Rows.Add(mapRow);
 				}
-
-				_mapWidth = value;
 			}
 		}
 

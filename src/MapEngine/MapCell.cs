@@ -13,7 +13,7 @@ namespace ValroNo.WPClientLibrary.MapEngine
 		private List<int> stackTiles;
 		private List<int> tiles;
 		private bool walkable;
-		private TileSlope tileSlope;
+		private TileSlope slopeTile;
 
 		public MapCell(int tileID)
 		{
@@ -57,8 +57,8 @@ namespace ValroNo.WPClientLibrary.MapEngine
 		[DataMember]
 		public TileSlope SlopeTile
 		{
-			get { return tileSlope; }
-			set { tileSlope = value; }
+			get { return slopeTile; }
+			set { slopeTile = value; }
 		}
 
 		/// <summary>

@@ -25,7 +25,7 @@ namespace ValroNo.WPClientLibrary.Tests
 		// map: NORTH's red falls 4 a pixel from 255 (red 127 at x 32), the other three are black.
 		private TileMap NewMap(int mapHeight, int mapWidth)
 		{
-			Color[] corners = { Color.Red, Color.Yellow, new Color(0, 255, 0), Color.Blue };
+			Color[] corners = { Color.Red, Color.Yellow, Color.Lime, Color.Blue };
 			return new TileMap(
 				_device.Texture(64, 32, (x, y) => x % 63 == 0 && y % 31 == 0 ? corners[x / 63 + y / 31 * 2] : Color.White),
 				_device.Texture(256, 32, (x, y) => new Color(x < 64 ? 255 - 4 * x : 0, 0, 0)),

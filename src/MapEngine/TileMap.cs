@@ -129,7 +129,7 @@ namespace ValroNo.WPClientLibrary.MapEngine
 				
 				// Each marker colour moves to a neighbouring cell and shifts the local point half
 				// a tile into that cell.
-				if (rgbColors[0] == 0xFF0000FF)
+				if (rgbColors[0] == Color.Red.PackedValue)
 				{
 					offsetX = -1;
 					offsetY = -1;
@@ -137,7 +137,7 @@ namespace ValroNo.WPClientLibrary.MapEngine
 					localY += _mouseMap.Height / 2;
 				}
 
-				if (rgbColors[0] == 0xFF00FF00)
+				if (rgbColors[0] == Color.Lime.PackedValue)
 				{
 					offsetX = -1;
 					localX += _mouseMap.Width / 2;
@@ -145,14 +145,14 @@ namespace ValroNo.WPClientLibrary.MapEngine
 					localY -= _mouseMap.Height / 2;
 				}
 
-				if (rgbColors[0] == 0xFF00FFFF)
+				if (rgbColors[0] == Color.Yellow.PackedValue)
 				{
 					offsetY = -1;
 					localX -= _mouseMap.Width / 2;
 					localY += _mouseMap.Height / 2;
 				}
 
-				if (rgbColors[0] == 0xFFFF0000)
+				if (rgbColors[0] == Color.Blue.PackedValue)
 				{
 					offsetY = 1;
 					localX -= _mouseMap.Width / 2;

@@ -67,12 +67,9 @@ namespace ValroNo.WPClientLibrary.Controls
 			// Only first contact counts; a finger already down or moving never sets Tapped.
 			if (touch.State == TouchLocationState.Pressed)
 			{
-				var boundary = Boundary();
+				Point point = new Point((int)touch.Position.X, (int)touch.Position.Y);
 
-				Vector2 position = touch.Position;
-				Point point = new Point((int)position.X, (int)position.Y);
-
-				if (boundary.Contains(point))
+				if (Boundary().Contains(point))
 					Tapped = true;
 			}
 		}

@@ -262,9 +262,7 @@ namespace ValroNo.WPClientLibrary.MapEngine
 		public void Import(Stream data)
 		{
 			DataContractJsonSerializer ser = new DataContractJsonSerializer(typeof(TileMap));
-			var outputMap = ser.ReadObject(data);
-
-			ITileMap map = outputMap as ITileMap;
+			ITileMap map = ser.ReadObject(data) as ITileMap;
 
 			// Anything not an ITileMap leaves this map unchanged.
 			if (map == null)
